@@ -1,0 +1,22 @@
+using System;
+using UnityEngine;
+
+// The game's start: loads the scene, runs its first frame, then one typed command a line.
+Scene.Build();
+PlayerLoop.RunFrame();
+Console.WriteLine(Commands.Help);
+Console.Write(Commands.Screen());
+string line;
+while ((line = Console.ReadLine()) != null)
+{
+    Console.WriteLine("> " + line);
+    try
+    {
+        Commands.Run(line);
+    }
+    catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException || e is NullReferenceException)
+    {
+        Console.WriteLine(e is ArgumentException ? e.Message : $"cannot do '{line}': {Commands.Help}");
+    }
+    Console.Write(Commands.Screen());
+}

@@ -1,0 +1,48 @@
+using System;
+using System.Linq;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Drives the start's scene with the start's commands, as a player types them.</summary>
+public static class Player
+{
+    public static string Start()
+    {
+        Scene.Build();
+        PlayerLoop.RunFrame();
+        return Commands.Screen();
+    }
+
+    public static string Play(params string[] lines)
+    {
+        foreach (var line in lines)
+        {
+            Commands.Run(line);
+        }
+        return Commands.Screen();
+    }
+
+    /// <summary>The command that moves the pointer onto the word where the screen shows it.</summary>
+    public static string PointAt(string objectName, string word)
+    {
+        var lines = Commands.Screen().Split('\n');
+        int header = Array.FindIndex(lines, l => l.StartsWith(objectName + " at ("));
+        float x = float.Parse(lines[header].Split('(', ',')[1]);
+        foreach (var row in lines.Skip(header + 1).TakeWhile(l => l.StartsWith(" ")))
+        {
+            int column = row.IndexOf(word, 9);
+            if (column >= 0)
+            {
+                return $"mouse {x + column - 9} {row.Substring(0, 6).Trim()}";
+            }
+        }
+        throw new ArgumentException($"'{word}' is not shown in {objectName}");
+    }
+
+    /// <summary>Clicks the word in the named text.</summary>
+    public static string Click(string objectName, string word)
+    {
+        return Play(PointAt(objectName, word), "click");
+    }
+}
