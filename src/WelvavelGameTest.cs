@@ -30,6 +30,7 @@ public class WelvavelGameTest
         // the starting room.
         Rooms.Add(Pantry.Instance);
         Rooms.Add(Refridgerator.Instance);
+        Rooms.Add(Stove.Instance);
         Rooms.Add(CuttingBoard.Instance);
         Rooms.Add(GraterStation.Instance);
         Rooms.Add(ReducerStation.Instance);

@@ -14,6 +14,14 @@ public static class Player
         return Commands.Screen();
     }
 
+    /// <summary>From the start through the intro into the kitchen.</summary>
+    public static string ToKitchen()
+    {
+        Start();
+        Click("IntroNavText", "Begin");
+        return Click("IntroNavText", "kitchen");
+    }
+
     public static string Play(params string[] lines)
     {
         foreach (var line in lines)
@@ -38,6 +46,13 @@ public static class Player
             }
         }
         throw new ArgumentException($"'{word}' is not shown in {objectName}");
+    }
+
+    /// <summary>Drags the word out of one text and drops it on another's word.</summary>
+    public static string Drag(string fromObject, string word, string toObject, string toWord)
+    {
+        Click(fromObject, word);
+        return Click(toObject, toWord);
     }
 
     /// <summary>Clicks the word in the named text.</summary>
