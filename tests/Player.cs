@@ -55,6 +55,17 @@ public static class Player
         return Click(toObject, toWord);
     }
 
+    /// <summary>
+    /// Takes the ingredient from the room shown, walks to the station and drops it there out of
+    /// "I have:".
+    /// </summary>
+    public static string Cook(string ingredient, string station)
+    {
+        Drag("RoomRender", ingredient, "PlayerInventoryRender", "I have:");
+        Click("NavRender", station);
+        return Drag("PlayerInventoryRender", ingredient, "RoomRender", station);
+    }
+
     /// <summary>Clicks the word in the named text.</summary>
     public static string Click(string objectName, string word)
     {
