@@ -52,7 +52,7 @@ public static class Commands
                 PlayerLoop.RunFrame();
                 break;
             case "type":
-                Type(words[1], line.Substring(line.IndexOf(words[1]) + words[1].Length + 1));
+                Type(words[1], string.Join(" ", words.Skip(2)));
                 break;
             default:
                 throw new ArgumentException(Help);
@@ -95,14 +95,14 @@ public static class Commands
 
             var position = graphic.transform.position;
             int left = Math.Min(0, cells.Keys.Select(c => c.column).DefaultIfEmpty().Min());
-            screen.AppendLine($"{graphic.gameObject.name} at ({position.x + left:0.##}, {position.y:0.##})");
+            screen.AppendLine(FormattableString.Invariant($"{graphic.gameObject.name} at ({position.x + left:0.##}, {position.y:0.##})"));
             foreach (var row in cells.Keys.Select(c => c.row).Distinct().OrderBy(r => r))
             {
                 var shown = cells.Where(c => c.Key.row == row).ToList();
                 var rowText = new char[shown.Max(c => c.Key.column) - left + 1];
                 Array.Fill(rowText, ' ');
                 shown.ForEach(c => rowText[c.Key.column - left] = c.Value);
-                screen.AppendLine($"{position.y - row,6:0.##} | {new string(rowText).TrimEnd()}");
+                screen.AppendLine(FormattableString.Invariant($"{position.y - row,6:0.##} | {new string(rowText).TrimEnd()}"));
             }
         }
         return screen.ToString();

@@ -14,9 +14,9 @@ while ((line = Console.ReadLine()) != null)
     {
         Commands.Run(line);
     }
-    catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException || e is NullReferenceException)
+    catch (Exception e)
     {
-        Console.WriteLine(e is ArgumentException ? e.Message : $"cannot do '{line}': {Commands.Help}");
+        Console.WriteLine($"cannot do '{line}': {e.Message}");
     }
     Console.Write(Commands.Screen());
 }

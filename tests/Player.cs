@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 
@@ -36,7 +37,7 @@ public static class Player
     {
         var lines = Commands.Screen().Split('\n');
         int header = Array.FindIndex(lines, l => l.StartsWith(objectName + " at ("));
-        float x = float.Parse(lines[header].Split('(', ',')[1]);
+        float x = float.Parse(lines[header].Split('(', ',')[1], CultureInfo.InvariantCulture);
         foreach (var row in lines.Skip(header + 1).TakeWhile(l => l.StartsWith(" ")))
         {
             int column = row.IndexOf(word, 9);
