@@ -21,6 +21,7 @@ namespace UnityEngine
         {
             var source = original as GameObject ?? (original as Component).gameObject;
             var clone = source.Clone(parent);
+            clone.name += "(Clone)";
             clone.transform.position = position;
             if (original is GameObject)
             {
@@ -110,7 +111,7 @@ namespace UnityEngine
 
         internal GameObject Clone(Transform parent)
         {
-            var clone = new GameObject(name + "(Clone)") { activeSelf = activeSelf };
+            var clone = new GameObject(name) { activeSelf = activeSelf };
             clone.transform.parent = parent;
             clone.transform.position = transform.position;
             foreach (var component in components.Skip(1))
