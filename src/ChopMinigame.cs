@@ -60,11 +60,11 @@ public class ChopMinigame : Minigame
         chopIndex = 1;
         numChops = 0;
         winChops = int.MaxValue;
-        win = false;
     }
 
     public override void Cook(string word, System.Action<string, bool> callback)
     {
+        win = false;
         reset();
         base.Cook(word, callback);
         ChopText.text = startingIngredient;

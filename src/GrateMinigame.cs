@@ -116,13 +116,13 @@ public class GrateMinigame : Minigame {
     public override void Cook(string word, System.Action<string, bool> callback) {
         // Reset runs first so letters and the food position from the previous round are cleared
         // before the new word is shown.
+        win = false;
         reset();
         base.Cook(word, callback);
         grateFoodTMP.text = startingIngredient;
     }
 
     private void reset() {
-        win = false;
         leftCooldown = false;
         rightCooldown = false;
         foreach (GameObject letter in gratedLetters) {

@@ -231,10 +231,10 @@ public class InteractiveTextController : MonoBehaviour
         if (text != null)
         {
             // Get the total amount of characters
-            int totalCharCount = text.text.Length;
+            int totalCharCount = text.textInfo.characterCount;
             int revealedCount = 0;
-            // The <= lets the last step show every character; the count comes from the raw string,
-            // tags included.
+            // The <= lets the last step show every character; the count is of the shown characters,
+            // tags left out.
             while (revealedCount <= totalCharCount)
             {
                 // Reveal another character

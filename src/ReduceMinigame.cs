@@ -27,6 +27,8 @@ public class ReduceMinigame : Minigame {
 
     private bool initialized;
 
+    private float ingredientAddedTime;
+
     private GameObject winText;
     private GameObject loseText;
 
@@ -73,9 +75,8 @@ public class ReduceMinigame : Minigame {
         // Lose is computed first and win requires !lose, so meeting both conditions in the same
         // frame is a loss.
         lose = !win && maxOverdoneness >= FailOverdoneness;
-        // The time condition uses realtimeSinceStartup, which counts from application start rather
-        // than from Cook.
-        win = !lose && allWatersOut && minDoneness >= WinDoneness && Time.realtimeSinceStartup >= WinSeconds;
+        // The time condition counts from Cook.
+        win = !lose && allWatersOut && minDoneness >= WinDoneness && Time.realtimeSinceStartup - ingredientAddedTime >= WinSeconds;
 
         // The text is set before reset. Update then idles while uninitialized, so the text stays
         // until the next round's first frame.
@@ -98,6 +99,7 @@ public class ReduceMinigame : Minigame {
         // cleared.
         reset();
         base.Cook(word, callback);
+        ingredientAddedTime = Time.realtimeSinceStartup;
         
         foreach (char letter in startingIngredient) {
             if (char.IsWhiteSpace(letter)) {

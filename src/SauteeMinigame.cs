@@ -73,6 +73,8 @@ public class SauteeMinigame : Minigame {
     }
 
     public override void Cook(string word, System.Action<string, bool> callback) {
+        win = false;
+        lose = false;
         reset();
         base.Cook(word, callback);
         initialized = true;
@@ -95,8 +97,6 @@ public class SauteeMinigame : Minigame {
 
     private void reset() {
         initialized = false;
-        win = false;
-        lose = false;
         cursorPos = transform.Find("CursorStart").position;
         foreach (SauteeLetter letter in letters) {
             Destroy(letter.gameObject);

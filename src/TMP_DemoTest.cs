@@ -150,7 +150,7 @@ public class TMP_DemoTest : MonoBehaviour
 
         if (text != null)
         {
-            int totalCharCount = text.text.Length;
+            int totalCharCount = text.textInfo.characterCount;
             int revealedCount = 0;
 
             // The less-or-equal bound runs one more step, so the last pass shows every character.

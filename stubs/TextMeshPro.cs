@@ -38,6 +38,7 @@ namespace TMPro
         public TMP_CharacterInfo[] characterInfo = new TMP_CharacterInfo[0];
         public TMP_MeshInfo[] meshInfo = { new TMP_MeshInfo { vertices = new Vector3[0] } };
         public TMP_LinkInfo[] linkInfo = new TMP_LinkInfo[0];
+        public int characterCount;
     }
 
     /// <summary>
@@ -114,6 +115,7 @@ namespace TMPro
             }
 
             textInfo.characterInfo = characters.ToArray();
+            textInfo.characterCount = characters.Count;
             textInfo.linkInfo = links.ToArray();
             textInfo.meshInfo[0].vertices = vertices.ToArray();
             mesh.vertices = textInfo.meshInfo[0].vertices;

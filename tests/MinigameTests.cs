@@ -11,7 +11,9 @@ public class MinigameTests
         var chopped = Player.Play("send ChopMinigame Chop", "send ChopMinigame Chop", "send ChopMinigame Chop", "send ChopMinigame Chop");
         Assert.Contains("| G A R L IC", chopped);
         Assert.DoesNotContain("(minced)", chopped);
-        Assert.Contains("1  Garlic (minced)", Player.Play("send ChopMinigame Chop"));
+        var minced = Player.Play("send ChopMinigame Chop");
+        Assert.Contains("1  Garlic (minced)", minced);
+        Assert.Contains("| Chopped!", minced);
     }
 
     [Fact]
@@ -28,7 +30,9 @@ public class MinigameTests
         Assert.Equal(5, Regex.Matches(scraped, "GratedLetter").Count);
         Assert.Contains("| R", scraped);
         Assert.DoesNotContain("(grated)", scraped);
-        Assert.Contains("1  Ginger (grated)", Player.Play("mouse 50 30 0.2", "mouse 60 30 0.2", "up"));
+        var grated = Player.Play("mouse 50 30 0.2", "mouse 60 30 0.2", "up");
+        Assert.Contains("1  Ginger (grated)", grated);
+        Assert.Contains("| Grated!", grated);
     }
 
     [Fact]
@@ -36,27 +40,31 @@ public class MinigameTests
     {
         Player.ToKitchen();
         Player.Cook("Garlic", "SauteeStation");
-        Assert.Contains("1  Garlic (burnt)", Player.Play("wait 4"));
+        var burnt = Player.Play("wait 4");
+        Assert.Contains("1  Garlic (burnt)", burnt);
+        Assert.Contains("| Burnt!", burnt);
 
         Player.Drag("PlayerInventoryRender", "Garlic", "RoomRender", "SauteeStation");
         var stirred = Player.Play("mouse 33 24", "mouse 52 24 0.5", "mouse 40 24 1", "mouse 52 24 1", "mouse 40 24 1", "mouse 52 24 1");
         Assert.DoesNotContain("(sauteed)", stirred);
-        Assert.Contains("1  Garlic (sauteed)", Player.Play("wait 2"));
+        var sauteed = Player.Play("wait 2");
+        Assert.Contains("1  Garlic (sauteed)", sauteed);
+        Assert.Contains("| Sauteed!", sauteed);
     }
 
     [Fact]
     public void ReducedLettersBurnOnThePanAndCookOnceTheWaterIsOut()
     {
         Player.ToKitchen();
-        // The reducer's clock counts from the start of the game.
-        Player.Play("wait 6");
         Player.Cook("Rice", "ReducerStation");
         Assert.Contains("1  Rice (burnt)", Player.Play("wait 4"));
 
         Player.Drag("PlayerInventoryRender", "Rice", "RoomRender", "ReducerStation");
         var poured = Player.Play("mouse 33 28", "mouse 68 28 1");
         Assert.DoesNotContain("WaterLetter", poured);
-        Assert.DoesNotContain("(cooked)", poured);
-        Assert.Contains("1  Rice (cooked)", Player.Play("wait 1"));
+        // Done, but lifted off the pan before it burns, the rice is cooked only 6 s after it went in.
+        var lifted = Player.Play("mouse 33 22", "mouse 52 22 0.5", "mouse 52 26 0.2", "wait 2");
+        Assert.DoesNotContain("(cooked)", lifted);
+        Assert.Contains("1  Rice (cooked)", Player.Play("wait 2.5"));
     }
 }
