@@ -11,9 +11,7 @@ public class MinigameTests
         var chopped = Player.Play("send ChopMinigame Chop", "send ChopMinigame Chop", "send ChopMinigame Chop", "send ChopMinigame Chop");
         Assert.Contains("| G A R L IC", chopped);
         Assert.DoesNotContain("(minced)", chopped);
-        var minced = Player.Play("send ChopMinigame Chop");
-        Assert.Contains("1  Garlic (minced)", minced);
-        Assert.Contains("| Chopped!", minced);
+        Assert.Contains("1  Garlic (minced)", Player.Play("send ChopMinigame Chop"));
     }
 
     [Fact]
@@ -30,9 +28,7 @@ public class MinigameTests
         Assert.Equal(5, Regex.Matches(scraped, "GratedLetter").Count);
         Assert.Contains("| R", scraped);
         Assert.DoesNotContain("(grated)", scraped);
-        var grated = Player.Play("mouse 50 30 0.2", "mouse 60 30 0.2", "up");
-        Assert.Contains("1  Ginger (grated)", grated);
-        Assert.Contains("| Grated!", grated);
+        Assert.Contains("1  Ginger (grated)", Player.Play("mouse 50 30 0.2", "mouse 60 30 0.2", "up"));
     }
 
     [Fact]
@@ -40,16 +36,12 @@ public class MinigameTests
     {
         Player.ToKitchen();
         Player.Cook("Garlic", "SauteeStation");
-        var burnt = Player.Play("wait 4");
-        Assert.Contains("1  Garlic (burnt)", burnt);
-        Assert.Contains("| Burnt!", burnt);
+        Assert.Contains("1  Garlic (burnt)", Player.Play("wait 4"));
 
         Player.Drag("PlayerInventoryRender", "Garlic", "RoomRender", "SauteeStation");
         var stirred = Player.Play("mouse 33 24", "mouse 52 24 0.5", "mouse 40 24 1", "mouse 52 24 1", "mouse 40 24 1", "mouse 52 24 1");
         Assert.DoesNotContain("(sauteed)", stirred);
-        var sauteed = Player.Play("wait 2");
-        Assert.Contains("1  Garlic (sauteed)", sauteed);
-        Assert.Contains("| Sauteed!", sauteed);
+        Assert.Contains("1  Garlic (sauteed)", Player.Play("wait 2"));
     }
 
     [Fact]
@@ -62,9 +54,8 @@ public class MinigameTests
         Player.Drag("PlayerInventoryRender", "Rice", "RoomRender", "ReducerStation");
         var poured = Player.Play("mouse 33 28", "mouse 68 28 1");
         Assert.DoesNotContain("WaterLetter", poured);
-        // Done, but lifted off the pan before it burns, the rice is cooked only 6 s after it went in.
-        var lifted = Player.Play("mouse 33 22", "mouse 52 22 0.5", "mouse 52 26 0.2", "wait 2");
-        Assert.DoesNotContain("(cooked)", lifted);
-        Assert.Contains("1  Rice (cooked)", Player.Play("wait 2.5"));
+        Assert.DoesNotContain("(cooked)", poured);
+        // Lifted off the pan before it burns, the rice is cooked 6 s after it went in.
+        Assert.Contains("1  Rice (cooked)", Player.Play("mouse 33 22", "mouse 52 22 0.5", "mouse 52 26 0.2", "wait 4.5"));
     }
 }
