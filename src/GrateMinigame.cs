@@ -97,8 +97,7 @@ public class GrateMinigame : Minigame {
             return;
         }
 
-        string grateLetter = firstLetter;
-        spawnGratedLetter(grateLetter);
+        spawnGratedLetter(firstLetter);
 
         string rest = grateFoodTMP.text.Substring(1);
 

@@ -214,7 +214,6 @@ public class InteractiveTextController : MonoBehaviour
             if (wordIndex >= 0)
             {
                 var wordInfo = textObject.textInfo.linkInfo[wordIndex];
-                var linkid = wordInfo.GetLinkID();
 
                 startCharIndex = wordInfo.linkTextfirstCharacterIndex;
                 clickedWord = wordInfo.GetLinkText(); 

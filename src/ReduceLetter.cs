@@ -42,11 +42,9 @@ public class ReduceLetter : MonoBehaviour {
     }
 
     void Update() {
-        GameObject parentObj = this.gameObject;
-
         // Needs at least two materials. Material 1 fades as Doneness rises, and material 0 darkens
         // toward black as Overdoneness rises.
-        Material[] materials = parentObj.GetComponent<MeshRenderer>().materials;
+        Material[] materials = this.gameObject.GetComponent<MeshRenderer>().materials;
         Color color = materials[1].GetColor("_FaceColor");
         materials[1].SetColor("_FaceColor", new Color(color.r, color.g, color.b, 1 - Doneness));
         float greyScale = 1 - Overdoneness;

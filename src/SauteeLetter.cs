@@ -42,11 +42,9 @@ public class SauteeLetter : MonoBehaviour
     }
 
     void Update() {
-        GameObject parentObj = this.gameObject;
-
         // Needs two materials. Material 1 fades with Doneness, and material 0 greys with
         // Overdoneness.
-        Material[] materials = parentObj.GetComponent<MeshRenderer>().materials;
+        Material[] materials = this.gameObject.GetComponent<MeshRenderer>().materials;
         Color color = materials[1].GetColor("_FaceColor");
         materials[1].SetColor("_FaceColor", new Color(color.r, color.g, color.b, 1 - Doneness));
         float greyScale = 1 - Overdoneness;

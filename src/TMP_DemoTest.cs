@@ -132,7 +132,6 @@ public class TMP_DemoTest : MonoBehaviour
             {
                 TMP_LinkInfo linkInfo = textObject.textInfo.linkInfo[linkIndex];
 
-                string linkID = linkInfo.GetLinkID();
                 // Gives the word's first character index, which the drag later shifts together
                 // with the following characters of the word's length.
                 charIndex = linkInfo.linkTextfirstCharacterIndex;

@@ -185,7 +185,7 @@ public class WelvavelGameController : MonoBehaviour
         // Disable all minigames
         foreach(Minigame minigame in minigames)
         {
-            (minigame as Minigame).gameObject.SetActive(false);
+            minigame.gameObject.SetActive(false);
         }
 
         // Enable target screen
@@ -213,8 +213,7 @@ public class WelvavelGameController : MonoBehaviour
 
     private void HandleMainNavLinkClicked(object sender, InteractiveTextClickEventArgs e)
     {
-        string linkID = e.LinkId;
-        switch (linkID)
+        switch (e.LinkId)
         {
             case "mainnav_title":
                 {
