@@ -6,7 +6,7 @@ using UnityEngine.Serialization;
 using TMPro;
 
 /// <summary>
-/// Event args passed to event methods on TextButtonClickedEvent
+/// Event args passed to event methods on TextClickedEvent
 /// </summary>
 public class InteractiveTextClickEventArgs
 {

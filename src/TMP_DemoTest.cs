@@ -97,10 +97,10 @@ public class TMP_DemoTest : MonoBehaviour
         // Loop through each of the characters in the word and assign for new vertex positions based on the provided offset.
         for (int i = 0; i < charLength; i++)
         {
-            int cin = startCharIndex + i;
+            int charIndex = startCharIndex + i;
 
-            int vertexIndex = textObject.textInfo.characterInfo[cin].vertexIndex;
-            int materialIndex = textObject.textInfo.characterInfo[cin].materialReferenceIndex;
+            int vertexIndex = textObject.textInfo.characterInfo[charIndex].vertexIndex;
+            int materialIndex = textObject.textInfo.characterInfo[charIndex].materialReferenceIndex;
 
             Vector3[] charVertices = new Vector3[4];
             for (int j = 0; j < 4; j++)
@@ -109,7 +109,7 @@ public class TMP_DemoTest : MonoBehaviour
                 charVertices[j] = origPos + offset;
             }
 
-            SetCharacterLocation(textObject, cin, charVertices);
+            SetCharacterLocation(textObject, charIndex, charVertices);
         }
 
         // Pushes the edited vertex arrays to the rendered mesh; without this nothing moves.

@@ -245,7 +245,7 @@ public class WelvavelGameController : MonoBehaviour
         {
             return;
         }
-        if (e.LinkId.StartsWith("ingredient_"))
+        if (e.LinkId.StartsWith(Ingredient.Delimiter))
         {
 
             currentDragText = e.Controller;
